@@ -24,7 +24,8 @@ public static class Program {
 		Label("Stake", stake, "");
 
 		Dealer dealer = new GameObject("Dealer").AddComponent<Dealer>();
-		dealer.gameObject.AddComponent<Animator>().Events["Dealer"] = dealer.GetComponent<Animator>().Events["Close"] = new[] { "MakeDisable", "MakeEnable" };
+		Animator animator = dealer.gameObject.AddComponent<Animator>();
+		animator.Events["Dealer"] = animator.Events["Close"] = new[] { "MakeDisable", "MakeEnable" };
 		dealer.gameObject.AddComponent<AudioSource>();
 		dealer.OpenClip = new AudioClip { name = "Open" };
 		dealer.CloseClip = new AudioClip { name = "Close" };
