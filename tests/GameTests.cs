@@ -70,11 +70,13 @@ public class GameTests {
 	[Fact]
 	public void OpeningPaysMatchesAndClosingClearsTheRound() {
 		Click("Shake", "Slot1", "Slot2", "Slot3", "Slot4", "Slot5", "Slot6", "Shake");
+		int[] dice = Dice();
 		int balance = 170;
 		for (int n = 1; n <= 6; n++) {
-			int count = Dice().Count(face => face == n);
-			balance += count > 0 ? (count + 1) * 5 : 0;
-			Assert.Equal(count > 0 ? "+" + (count + 1) * 5 : null, Shown("Prize" + n));
+			int count = dice.Count(face => face == n);
+			int prize = count > 0 ? (count + 1) * 5 : 0;
+			balance += prize;
+			Assert.Equal(count > 0 ? "+" + prize : null, Shown("Prize" + n));
 		}
 		Assert.Equal(balance.ToString(), Shown("Money"));
 		Assert.Equal(balance, PlayerPrefs.GetInt("Money", 0));
