@@ -92,9 +92,9 @@ public class Dealer : MonoBehaviour {
 		// One random die gets cheatArr[cur]. cur wraps from 6 back to 2, so the forced faces cycle
 		// 1, 2, 3, 5.
 		if (isMouseAppear) {
-			dices [UnityEngine.Random.Range(0,3)].Value = cheatArr [cur];
+			dices [UnityEngine.Random.Range(0, dices.Length)].Value = cheatArr [cur];
 			cur++;
-			if (cur == 6) {
+			if (cur == cheatArr.Length) {
 				cur = 2;
 			}
 		}
