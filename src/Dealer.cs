@@ -50,10 +50,6 @@ public class Dealer : MonoBehaviour {
 		Open ();
 	}
 
-	int val1;
-	int val2;
-	int val3;
-
 	float angle;
 	int prevent;
 
@@ -67,9 +63,6 @@ public class Dealer : MonoBehaviour {
 		IsOpen = true;
 
 		Dice[] dices = GetComponentsInChildren<Dice> ();
-		val1 = dices [0].Value;
-		val2 = dices [1].Value;
-		val3 = dices [2].Value;
 
 		bool isMouseAppear = false;
 
@@ -86,8 +79,6 @@ public class Dealer : MonoBehaviour {
 				dice.Value = UnityEngine.Random.Range (1, 7);
 			}
 		}
-
-		int result = val1 + val2 * 2;
 
 		// One random die gets cheatArr[cur]. cur wraps from 6 back to 2, so the forced faces cycle
 		// 1, 2, 3, 5.
