@@ -64,11 +64,11 @@ public class Dealer : MonoBehaviour {
 
 		Dice[] dices = GetComponentsInChildren<Dice> ();
 
-		bool isMouseAppear = false;
+		bool forceFace = false;
 
 		foreach (Dice dice in dices) {
 			if (dice.Value == cheatArr [0] || dice.Value == cheatArr [1]) {
-				isMouseAppear = true;
+				forceFace = true;
 			}
 		}
 
@@ -82,7 +82,7 @@ public class Dealer : MonoBehaviour {
 
 		// One random die gets cheatArr[cur]. cur wraps from 6 back to 2, so the forced faces cycle
 		// 1, 2, 3, 5.
-		if (isMouseAppear) {
+		if (forceFace) {
 			dices [UnityEngine.Random.Range(0, dices.Length)].Value = cheatArr [cur];
 			cur++;
 			if (cur == cheatArr.Length) {
