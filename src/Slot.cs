@@ -5,9 +5,6 @@ public class Slot : MonoBehaviour {
 
 	public static Slot[] All;
 
-	static Slot() {
-	}
-
 	// Use this for initialization
 	void Start () {
 		Money = 0;
